@@ -236,7 +236,7 @@ public class AddPersonController : MonoBehaviour
 	{
 		// The timer only runs during play and not while help is shown, so paused time is not
 		// counted.
-		if (GamePublic.currentState == GamePublic.GameState.PLAY && !PlayGameController.isHelp ) {
+		if (GamePublic.currentState == GamePublic.GameState.GameRunning && !PlayGameController.isHelp ) {
 			timeLeft-=Time.deltaTime;
 			// If a frame overshoots below zero, the leftover is dropped because addPerson assigns
 			// a fresh interval.

@@ -67,8 +67,10 @@ public class ChooseCharacter : MonoBehaviour {
 		}
 	}
 	public void goToGamePlay(){
+		Application.LoadLevel ("GamePlay");
 	}
 	public void backToPrevScene(){
+		Application.LoadLevel ("Menu");
 	}
 	// Update is called once per frame
 	void Update () {

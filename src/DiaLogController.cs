@@ -14,11 +14,11 @@ public class DiaLogController : MonoBehaviour
    
 
     /// <summary>
-    /// Turns loading into pause so that closing the dialog can resume play.
+    /// Turns a running game into pause so that closing the dialog can resume play.
     /// </summary>
     void Start()
     {
-        if (GamePublic.currentState == GamePublic.GameState.GameLoading)
+        if (GamePublic.currentState == GamePublic.GameState.GameRunning)
         {
             GamePublic.currentState = GamePublic.GameState.GamePause;
         }

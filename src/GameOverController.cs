@@ -101,5 +101,17 @@ public class GameOverController : MonoBehaviour {
 	
 	public void onGoToMenuScene()
 	{
+		Application.LoadLevel ("Menu");
+	}
+
+	/// <summary>
+	/// Shows that many full stars on Star1..Star3 and the rest empty, as the stage panel does.
+	/// </summary>
+	public void updateScreenStar(int star)
+	{
+		for (int i = 1; i <= 3; i++) {
+			UITexture starTexture = transform.FindChild ("Star" + i).GetComponent<UITexture> ();
+			starTexture.mainTexture = (Texture) Resources.Load(i <= star ? "WorldScene/star" : "WorldScene/star-none", typeof(Texture));
+		}
 	}
 }

@@ -126,6 +126,10 @@ public class GamePublic : MonoBehaviour
 	public static bool isProVersion = false;
 	public static string gameurl = "https://play.google.com/store/apps/details?id=com.fenroza.fcf";
 	public static int NUMBER_CITY = 4;
+	//days as current_level counts them
+	public static int L1D1 = 0, L2D1 = 1, L3D1 = 2, L4D1 = 3, L5D1 = 4, L6D1 = 5, L7D1 = 6, L8D1 = 7, L9D1 = 8, L10D1 = 9, L11D1 = 10;
+	//cities as current_city counts them
+	public static int PARIS = 1, NEW_YORK = 2, TOKYO = 3, DUBAI = 4, BAHAMAS = 5, LONDON = 6, ROME = 7;
 	
 	//day menu
 	public static List<string> foodItem()

@@ -286,7 +286,7 @@ public class MenuController : MonoBehaviour {
 		Application.OpenURL(GamePublic.gameurl);
 	}
 	public void gotoShop() {
-
+		GamePublic.openCoinPanel();
 	}
 
 	// Update is called once per frame
@@ -297,6 +297,7 @@ public class MenuController : MonoBehaviour {
 
 	}
 	public void restoreIAP() {
+		SoomlaStore.RestoreTransactions();
 	}
 	void OnEnable() {
 		EtceteraAndroidManager.alertButtonClickedEvent += alertButtonClickedEvent;

@@ -472,7 +472,7 @@ public class MyCharacterController : MonoBehaviour
 		} else {
 			// Freezing pauses both the patience timer and the happy bar. It does not pause
 			// timeBonus, which is counted below.
-			if (!isFreeze && GamePublic.currentState == GamePublic.GameState.playgame && !PlayGameController.isHelp && currentState != CharacterState.CharacterWalking) {
+			if (!isFreeze && GamePublic.currentState == GamePublic.GameState.GameRunning && !PlayGameController.isHelp && currentState != CharacterState.CharacterWalking) {
 				timeLeft -= Time.deltaTime;
 				if (timeLeft <= 0) {
 					updateState ();

@@ -3,9 +3,9 @@ using UnityEngine;
 public class PopupOverGems : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-		// Pauses only when opened during GameInit outside help mode. ClosedPopup resumes only from
+		// Pauses only when opened while the game runs outside help mode. ClosedPopup resumes only from
 		// GamePause, so a popup that never paused also never resumes.
-		if (!PlayGameController.isHelp && GamePublic.currentState == GamePublic.GameState.GameInit) {
+		if (!PlayGameController.isHelp && GamePublic.currentState == GamePublic.GameState.GameRunning) {
 			GamePublic.currentState = GamePublic.GameState.GamePause;
 		}	
 	}
