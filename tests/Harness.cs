@@ -22,6 +22,21 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		Reset();
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid()));
+		Environment.SetEnvironmentVariable("RATING_URL", "http://127.0.0.1:9/");
+		Console.SetOut(output);
+	}
+
+	/// <summary>A new start of the program on the same saves.</summary>
+	protected static void Restart()
+	{
+		Assert.Empty(Engine.exceptions);
+		Reset();
+	}
+
+	static void Reset()
+	{
 		foreach (Assembly a in new[] { typeof(GamePublic).Assembly, typeof(Engine).Assembly })
 			foreach (Type t in a.GetTypes().Where(t => !t.Name.Contains('<') && !t.IsGenericTypeDefinition))
 			{
@@ -29,10 +44,6 @@ public abstract class GameTest : IDisposable
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 				if (t.TypeInitializer != null) Rerun(t.TypeInitializer);
 			}
-		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-		Environment.SetEnvironmentVariable("RATING_URL", "http://127.0.0.1:9/");
-		Console.SetOut(output);
 	}
 
 	/// <summary>Runs a type's static initializer again, which reflection alone will not do.</summary>
@@ -73,6 +84,14 @@ public abstract class GameTest : IDisposable
 	protected static void Save<T>(string tag, T value) { ES2.Save(value, GamePublic.sceneObjectFile + "?tag=" + tag); }
 	protected static T Load<T>(string tag) { return ES2.Load<T>(GamePublic.sceneObjectFile + "?tag=" + tag); }
 	protected static bool Saved(string tag) { return ES2.Exists(GamePublic.sceneObjectFile + "?tag=" + tag); }
+
+	protected const string Rating = @"<?xml version=""1.0"" encoding=""UTF-8""?><plist version=""1.0""><dict>
+		<key>CoinsSrBonus</key><string>100</string><key>GemsSrBonus</key><string>2</string>
+		<key>CanshowSrDialog</key><string>YES</string><key>CanshowCustomPopup</key><string>YES</string>
+		<key>custom_popup_name</key><string>News</string><key>custom_popup_text</key><string>A new city</string>
+		<key>custom_popup_url</key><string>https://example.org/news</string>
+		<key>rateCounter1</key><string>3</string><key>rateCounter2</key><string>5</string><key>CanRate_</key><string>YES</string>
+		</dict></plist>";
 
 	/// <summary>Serves the rating config on this machine and points RATING_URL at it.</summary>
 	protected static HttpListener ServeRating(string plist)
