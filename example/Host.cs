@@ -25,9 +25,10 @@ public static class Host
 	}
 
 	/// <summary>Clicks the button at the path: UIButton.current is that button while its onClick runs.</summary>
-	public static void Click(string path)
+	public static void Click(string path) { Click(Find(path)); }
+	public static void Click(GameObject target)
 	{
-		UIButton button = Find(path).GetComponent<UIButton>();
+		UIButton button = target.GetComponent<UIButton>();
 		UIButton previous = UIButton.current;
 		UIButton.current = button;
 		Guard(() => EventDelegate.Execute(button.onClick));

@@ -33,8 +33,8 @@ public class UnlockLevelController : MonoBehaviour {
 	
 	public void unlockThisLevel()
 	{
-		// Falling short on either currency shows the alert instead. The dialog closes on both
-		// paths (closeDialog below).
+		// Falling short on either currency shows the alert instead, and the dialog stays open to
+		// hear the alert's button. It closes once the level is unlocked.
 		if (GamePublic.getGems() < gem || GamePublic.getCoins()<coin) {
 			EtceteraAndroid.showAlert("Unlock Level", string.Format("To Unlock this level you need {0} coins and {1} gems  Please Buy more gems and coins to unlock this level.",coin,gem), "OK", "Cancel");
 		}
@@ -49,8 +49,8 @@ public class UnlockLevelController : MonoBehaviour {
 			GameObject worldSceneController = GameObject.Find ("WorldSceneController");
 			WorldSceneController scene = worldSceneController.GetComponent<WorldSceneController>();
 			scene.updateState();
+			closeDialog ();
 		}
-		closeDialog ();
 	}
 	#region Event Handler
 	void OnEnable()

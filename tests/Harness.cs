@@ -44,6 +44,7 @@ public abstract class GameTest : IDisposable
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 				if (t.TypeInitializer != null) Rerun(t.TypeInitializer);
 			}
+		typeof(UnityEngine.Random).GetField("rng", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new System.Random(1));
 	}
 
 	/// <summary>Runs a type's static initializer again, which reflection alone will not do.</summary>
@@ -71,9 +72,10 @@ public abstract class GameTest : IDisposable
 		Host.Run(seconds);
 	}
 
-	protected static void Click(string path, float seconds = 0.2f)
+	protected static void Click(string path, float seconds = 0.2f) { Click(Find(path), seconds); }
+	protected static void Click(GameObject target, float seconds = 0.2f)
 	{
-		Host.Click(path);
+		Host.Click(target);
 		Host.Run(seconds);
 	}
 
