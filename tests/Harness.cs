@@ -81,7 +81,7 @@ public abstract class GameTest : IDisposable
 
 	protected static GameObject Find(string path) { return GameObject.Find(path); }
 	protected static string Text(string path) { return Find(path).GetComponent<UILabel>().text; }
-	protected static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
+	protected static T Get<T>(string path) { GameObject g = Find(path); return g == null ? default(T) : g.GetComponent<T>(); }
 
 	protected static void Save<T>(string tag, T value) { ES2.Save(value, GamePublic.sceneObjectFile + "?tag=" + tag); }
 	protected static T Load<T>(string tag) { return ES2.Load<T>(GamePublic.sceneObjectFile + "?tag=" + tag); }
