@@ -26,7 +26,6 @@ public class UIWidget : MonoBehaviour
 {
 	public int depth;
 	public int width = 100, height = 100;
-	public float alpha = 1;
 }
 public class UILabel : UIWidget { public string text = ""; }
 public class UITexture : UIWidget

@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && !Alive(this); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name; }
 
 		internal Object Copy() { return (Object)MemberwiseClone(); }
 
@@ -49,7 +48,6 @@ namespace UnityEngine
 		internal bool active = true;
 		internal bool asset;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { Engine.roots.Add(this); }
 		internal GameObject(string name, bool asset)
 		{
@@ -133,7 +131,6 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent { get { return parentT; } set { Engine.SetParent(this, value); } }
 		public int childCount { get { return children.Count; } }
