@@ -64,7 +64,7 @@ public class UIGrid : MonoBehaviour
 {
 	public delegate void OnReposition();
 	public OnReposition onReposition;
-	bool started, pending;
+	bool pending;
 	void Start()
 	{
 		started = true;
