@@ -104,8 +104,8 @@ public static class Scenes
 			GameObject unlock = Obj("UnlockLevel" + i, panel, false);
 			UnlockLevelController ulc = unlock.AddComponent<UnlockLevelController>();
 			ulc.level = i;
-			ulc.coin = city.coinBuy = 500 * (i - 1);
-			ulc.gem = city.gemBuy = 5 * (i - 1);
+			ulc.coin = 500 * (i - 1);
+			ulc.gem = 5 * (i - 1);
 			Button(unlock, "UnlockButton", ulc.unlockThisLevel).gameObject.AddComponent<UITexture>();
 			Button(unlock, "Close", ulc.closeDialog);
 			Button(panel, "Unlock" + i, () => unlock.SetActive(true));
@@ -190,6 +190,8 @@ public static class Scenes
 		BuyContainerManager bcm = container.AddComponent<BuyContainerManager>();
 		bcm.coinsLabel = Label(container, "Coins");
 		bcm.gemsLabel = Label(container, "Gems");
+		GameObject addCoins = Obj("AddCoins", container);
+		Click(addCoins, addCoins.AddComponent<CoinPanelManager>().showCoin);
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, bool active = true)

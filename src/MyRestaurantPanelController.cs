@@ -17,8 +17,16 @@ public class MyRestaurantPanelController : MonoBehaviour {
 		foreach (Transform child in transform.FindChild ("Grid")) {
 			MyRestaurantItems item = child.GetComponent<MyRestaurantItems> ();
 			if (item) {
-				string kind = item.imageName.Contains ("tb") ? "Table" : item.imageName.StartsWith ("st") ? "SmallTable"
-					: item.imageName.StartsWith ("lb") ? "LargerBowl" : item.imageName.StartsWith ("p") ? "Plate" : "";
+				string kind = string.Empty;
+				if (item.imageName.Contains ("tb")) {
+					kind = "Table";
+				} else if (item.imageName.StartsWith ("st")) {
+					kind = "SmallTable";
+				} else if (item.imageName.StartsWith ("lb")) {
+					kind = "LargerBowl";
+				} else if (item.imageName.StartsWith ("p")) {
+					kind = "Plate";
+				}
 				child.gameObject.SetActive (kind == catolory);
 			}
 		}

@@ -33,7 +33,7 @@ public class ProfileController : MonoBehaviour {
 					// Tag numbers k + 10*j run from 49 down to 10. break leaves only the k loop,
 					// so each later j pass may overwrite the label.
 					for(int j =4; j > 0;j--){
-						if(GamePublic.isActiveCity(i.ToString())){
+						if(GamePublic.isActiveCity(j.ToString())){
 							for(int k = 9; k>=0;k--){
 								if(ES2.Exists(GamePublic.sceneObjectFile+ "?tag=lastDayUnlock"+(k+10*j)))
 								{

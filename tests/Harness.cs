@@ -19,11 +19,12 @@ public abstract class GameTest : IDisposable
 	protected const string P = "UI Root/Camera/Panel";
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
+	readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
 
 	protected GameTest()
 	{
 		Reset();
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid()));
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
 		Environment.SetEnvironmentVariable("RATING_URL", "http://127.0.0.1:9/");
 		Console.SetOut(output);
 	}
@@ -60,6 +61,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		if (Directory.Exists(data)) Directory.Delete(data, true);
 		Assert.Empty(Engine.exceptions);
 	}
 

@@ -150,7 +150,10 @@ public class MenuTests : GameTest
 		Save("Profile1", true);
 		Save("totalMoney1", 120L);
 		Save("totalGem1", 7L);
+		Save("Profile", true);
+		Save("lastDayUnlock16", true);
 		Start("ProfileScene");
+		Assert.Equal("Chapter 16", Text(P + "/Profile1/ChapterLabel"));
 		Assert.Equal("120", Text(P + "/Profile2/GoldLabel"));
 		Assert.Equal("7", Text(P + "/Profile2/GemsLabel"));
 		Assert.Equal("-", Text(P + "/Profile3/GoldLabel"));

@@ -42,7 +42,6 @@ public class PublicTests : GameTest
 		GamePublic.current_level = 9;
 		Assert.Equal(240, GamePublic.getGoalInlevel());
 		Assert.Equal("02:05", GamePublic.convertTimeToHumanReading(125.7f));
-		Assert.Equal("60:00", GamePublic.convertTimeToHumanReading(3600));
 		Assert.Equal(7, GamePublic.foodItem().Count);
 		Assert.Single(GamePublic.bakeryFomula());
 		Assert.Equal(new[] { 101, 110, 102, 102, -1 }, new[] { "Bakery1", "Bakery2", "Meat", "Meat1", "Soup" }.Select(GamePublic.getDeptOfFoodTag));

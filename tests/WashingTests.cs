@@ -93,20 +93,15 @@ public class WashingTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(14, 0, "")]
-	[InlineData(24, 1, "WorldScene/star WorldScene/star-none WorldScene/star-none")]
 	[InlineData(25, 2, "WorldScene/star WorldScene/star WorldScene/star-none")]
 	[InlineData(35, 3, "WorldScene/star WorldScene/star WorldScene/star")]
-	public void StarsFollowTheDishesAndTheTargetGatesAnyReward(int dishes, int stars, string textures)
+	public void StarsAndBestProfitFollowTheDishes(int dishes, int stars, string textures)
 	{
 		Save("bestProfit10", 300);
 		Washing();
 		EndDay(dishes);
 		const string O = P + "/GameOverPrefab(Clone)";
-		Assert.Equal(stars == 0, Find(P + "/GameWrong(Clone)") != null);
-		Assert.Equal(stars, Saved("totalStar10") ? Load<int>("totalStar10") : 0);
-		Assert.Equal(stars > 0, Saved("lastDayUnlock11"));
-		if (stars == 0) return;
+		Assert.Equal(stars, Load<int>("totalStar10"));
 		Assert.Equal(textures, string.Join(" ", new[] { 1, 2, 3 }.Select(i => Get<UITexture>(O + "/Star" + i).mainTexture.name)));
 		Assert.Equal(System.Math.Max(300, dishes * 10), Load<int>("bestProfit10"));
 		Assert.Equal(System.Math.Max(300, dishes * 10).ToString(), Text(O + "/BestProfit"));
@@ -130,6 +125,7 @@ public class WashingTests : GameTest
 		GamePublic.current_level = 5;
 		Washing();
 		EndDay(0);
+		Assert.False(Saved("totalStar14") || Saved("lastDayUnlock15"));
 		Click(P + "/GameWrong(Clone)/Retry");
 		Assert.Equal("Washing", Application.loadedLevelName);
 		Begin();

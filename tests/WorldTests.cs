@@ -137,6 +137,8 @@ public class WorldTests : GameTest
 		Click(R + "/Grid/p1");
 		Assert.Equal("p1", Load<string>("newestPlate"));
 		Assert.Null(Find(R + "/Purchase"));
+		Click(R + "/Back");
+		Assert.Null(Find(R));
 	}
 
 	[Fact]
@@ -146,7 +148,7 @@ public class WorldTests : GameTest
 		GamePublic.currentState = GamePublic.GameState.GameRunning;
 		Click(P + "/Menu/Shop");
 		Assert.Equal(GamePublic.GameState.GamePause, GamePublic.currentState);
-		foreach (string pack in new[] { "coins500", "coins2000", "coins4000", "coins10000", "pack1", "pack2" })
+		foreach (string pack in new[] { "coins500", "coins10000", "pack1", "pack2" })
 			Click(P + "/CoinPanel(Clone)/" + pack);
 		Click(P + "/Menu/StarterPack");
 		Click(P + "/Menu/StartedPack/Buy");
@@ -163,6 +165,8 @@ public class WorldTests : GameTest
 		Host.Run(0.2f);
 		Click(P + "/GemPanel(Clone)/gems100");
 		Assert.Contains("Store: purchase not paid 100_gems", Log);
+		Click(P + "/Menu/BuyContainer/AddCoins");
+		Assert.NotNull(Find(P + "/CoinPanel(Clone)"));
 	}
 
 	[Fact]

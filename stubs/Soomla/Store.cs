@@ -18,8 +18,8 @@ namespace Soomla.Store
 {
 	public abstract class VirtualItem
 	{
-		public string Name, Description, ItemId;
-		protected VirtualItem(string name, string description, string itemId) { Name = name; Description = description; ItemId = itemId; }
+		public string ItemId;
+		protected VirtualItem(string name, string description, string itemId) { ItemId = itemId; }
 	}
 	public class VirtualCurrency : VirtualItem
 	{
@@ -27,22 +27,17 @@ namespace Soomla.Store
 	}
 	public class PurchaseWithMarket
 	{
-		public string ProductId;
-		public double Price;
-		public PurchaseWithMarket(string productId, double price) { ProductId = productId; Price = price; }
+		public PurchaseWithMarket(string productId, double price) { }
 	}
 	public abstract class PurchasableVirtualItem : VirtualItem
 	{
-		public PurchaseWithMarket PurchaseType;
 		protected PurchasableVirtualItem(string name, string description, string itemId, PurchaseWithMarket purchaseType)
-			: base(name, description, itemId) { PurchaseType = purchaseType; }
+			: base(name, description, itemId) { }
 	}
 	public class VirtualCurrencyPack : PurchasableVirtualItem
 	{
-		public int CurrencyAmount;
-		public string CurrencyItemId;
 		public VirtualCurrencyPack(string name, string description, string itemId, int currencyAmount, string currencyItemId, PurchaseWithMarket purchaseType)
-			: base(name, description, itemId, purchaseType) { CurrencyAmount = currencyAmount; CurrencyItemId = currencyItemId; }
+			: base(name, description, itemId, purchaseType) { }
 	}
 	public abstract class VirtualGood : PurchasableVirtualItem
 	{

@@ -56,11 +56,9 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+		public Vector3 origin;
+		public Ray(Vector3 origin) { this.origin = origin; }
 	}
-
-	public class SerializeField : Attribute { }
 
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
@@ -71,7 +69,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public Vector3 WorldToScreenPoint(Vector3 p) { return new Vector3(p.x + Screen.width / 2f, p.y + Screen.height / 2f, p.z); }
-		public Ray ScreenPointToRay(Vector3 p) { return new Ray(new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, 0), new Vector3(0, 0, 1)); }
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, 0)); }
 	}
 
 	public class AudioSource : Behaviour
@@ -116,7 +114,8 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android, IPhonePlayer }
+	/// <summary>0, the default, is this host, which the scripts never name.</summary>
+	public enum RuntimePlatform { WindowsPlayer = 1 }
 
 	public static class Input
 	{
@@ -127,7 +126,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate;
-		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform platform;
 		/// <summary>GAME_DATA_DIR when set, else a folder under the user's home.</summary>
 		public static string persistentDataPath
 		{
