@@ -67,7 +67,6 @@ public class UIGrid : MonoBehaviour
 	bool pending;
 	void Start()
 	{
-		started = true;
 		if (pending) Reposition();
 	}
 	/// <summary>Before the grid has started, the reposition waits for its Start.</summary>
