@@ -588,13 +588,13 @@ public class GamePublic : MonoBehaviour
 		else
 			strPresent=profile+"";
 		long temp=0;
-		// Sums the stars of levels 0..39. A level with no saved key adds 0.
-		for(int i=0;i<40;i++)
+		// Sums the stars of levels 10..49, cities 1..4. A level with no saved key adds 0.
+		for(int i=10;i<50;i++)
 		{
 			//get star at this level
-			if(ES2.Exists(GamePublic.sceneObjectFile+ "?tag=totalStar"+i))
+			if(ES2.Exists(GamePublic.sceneObjectFile+ "?tag=totalStar"+i+strPresent))
 			{
-				temp=temp+ES2.Load<int>(GamePublic.sceneObjectFile+ "?tag=totalStar"+i);
+				temp=temp+ES2.Load<int>(GamePublic.sceneObjectFile+ "?tag=totalStar"+i+strPresent);
 			}
 		}
 		return temp;

@@ -23,14 +23,15 @@ public class ItemManager : MonoBehaviour {
 	/// Disable item
 	/// </summary>
 	public void setDisableItem () {
-		// Every child except the progress bar is destroyed, so later FindChild("countLabel") calls
-		// in updateNumitem would find nothing.
+		// Every child except the progress bar is destroyed, so updateNumitem would find no
+		// countLabel; a brewing order is dropped so the timer never calls it.
 		foreach (Transform child in gameObject.transform) {
 			if(child.gameObject.name != "Progress Bar") {
 				Destroy(child.gameObject);
 			}
 		}
 		isDisableItem = true;
+		isBuy = false;
 	}
 	/// <summary>
 	/// Update number item

@@ -112,8 +112,9 @@ public class MenuController : MonoBehaviour {
 				else {
 				}
 			}
-			// dateTimeSr must be in dd/MM/yyyy form or ParseExact throws.
-			DateTime dtsr = DateTime.ParseExact(GamePublic.dateTimeSr,"dd/MM/yyyy",null);
+			// dateTimeSr must be a Gregorian date in dd/MM/yyyy form, or ParseExact throws. It is read
+			// the same under every device locale.
+			DateTime dtsr = DateTime.ParseExact(GamePublic.dateTimeSr,"dd/MM/yyyy",System.Globalization.CultureInfo.InvariantCulture);
 			if(DateTime.Now > dtsr) {
 				cansrt = false;
 				Debug.Log("datetime not lon hon");
@@ -121,9 +122,8 @@ public class MenuController : MonoBehaviour {
 			else {
 				Debug.Log("date time nho hon");
 			}
-			// This compares only day of month, so across a month boundary the difference can be
-			// negative and still pass the check.
-			if(current.Day - srtime.Day < 5 && !ES2.Exists(GamePublic.sceneObjectFile + "?tag=isRating1") && cansrt) {
+			// Counts the calendar days since the first game, across months and years.
+			if((current.Date - srtime.Date).Days < 5 && !ES2.Exists(GamePublic.sceneObjectFile + "?tag=isRating1") && cansrt) {
 				GameObject ask = (GameObject)Instantiate(Resources.Load ("Prefab/SorryDiaLog"),Vector3.zero,Quaternion.identity);
 				GameObject up = GameObject.Find("UI Root/Camera/Panel");
 				ask.transform.parent = up.transform;

@@ -361,7 +361,7 @@ public class MyCharacterController : MonoBehaviour
 		tUp.duration = 0.6f;
 		tUp.to = new Vector3 (0, 80);
 
-		// Tip bands: within 15 s pays the Tip100 label and the larger tip, and 16 to 32 s pays the
+		// Tip bands: within 15 s pays the Tip100 label and the larger tip, and over 15 to 32 s pays the
 		// Tip20 label and the smaller tip. For example, a BatLon served at 10 s earns 12 + 6 = 18
 		// coins.
 		if (timeBonus < 33f) {
@@ -372,7 +372,7 @@ public class MyCharacterController : MonoBehaviour
 					bonusLabel.transform.localScale = Vector3.one;
 					bonusLabel.transform.localPosition = new Vector3 (-20, 20);
 					playgameController.addCoin (3);
-				} else if (timeBonus >= 16 && timeBonus <= 32f) {
+				} else if (timeBonus > 15f && timeBonus <= 32f) {
 					bonusLabel = Instantiate (Resources.Load ("Prefab/Tip20"), Vector3.one, Quaternion.identity)as GameObject;
 					bonusLabel.transform.parent = this.gameObject.transform;
 					bonusLabel.transform.localScale = Vector3.one;
@@ -387,7 +387,7 @@ public class MyCharacterController : MonoBehaviour
 					bonusLabel.transform.localScale = Vector3.one;
 					bonusLabel.transform.localPosition = new Vector3 (-20, 20);
 					playgameController.addCoin (6);
-				} else if (timeBonus >= 16 && timeBonus <= 32f) {
+				} else if (timeBonus > 15f && timeBonus <= 32f) {
 					bonusLabel = Instantiate (Resources.Load ("Prefab/Tip20"), Vector3.one, Quaternion.identity)as GameObject;
 					bonusLabel.transform.parent = this.gameObject.transform;
 					bonusLabel.transform.localScale = Vector3.one;
@@ -401,7 +401,7 @@ public class MyCharacterController : MonoBehaviour
 					bonusLabel.transform.localScale = Vector3.one;
 					bonusLabel.transform.localPosition = new Vector3 (-20, 20);
 					playgameController.addCoin (5);
-				} else if (timeBonus >= 16 && timeBonus <= 32f) {
+				} else if (timeBonus > 15f && timeBonus <= 32f) {
 					bonusLabel = Instantiate (Resources.Load ("Prefab/Tip20"), Vector3.one, Quaternion.identity)as GameObject;
 					bonusLabel.transform.parent = this.gameObject.transform;
 					bonusLabel.transform.localScale = Vector3.one;
@@ -423,11 +423,11 @@ public class MyCharacterController : MonoBehaviour
 			
 		}
 
-		// Stars follow the same bands, plus a third band: 3 stars up to 15 s, 2 stars from 16 to
+		// Stars follow the same bands, plus a third band: 3 stars up to 15 s, 2 stars over 15 to
 		// 32 s, 1 star up to 48 s, and none after that.
 		if (timeBonus >= 0f && timeBonus <= 15f) {
 			PlayGameController.totalStar += 3;
-		} else if (timeBonus >= 16 && timeBonus <= 32f) {
+		} else if (timeBonus > 15f && timeBonus <= 32f) {
 			PlayGameController.totalStar += 2;
 		} else if (timeBonus > 32f && timeBonus <= 48f) {
 			PlayGameController.totalStar += 1;
@@ -912,7 +912,7 @@ public class MyCharacterController : MonoBehaviour
 				AudioClip clickAudio = Resources.Load ("Sound/Click", typeof(AudioClip))as AudioClip;
 				NGUITools.PlaySound (clickAudio);
 			}
-			if (!isReadMenu && currentState != CharacterState.CharacterWalking) {
+			if (!isReadMenu && currentState != CharacterState.CharacterWalking && currentState != CharacterState.CharacterReadMenu) {
 				updateCharacterState (CharacterState.CharacterReadMenu);
 
 			} 

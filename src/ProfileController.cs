@@ -30,15 +30,16 @@ public class ProfileController : MonoBehaviour {
 					coinLabel.text = GamePublic.getCoinsByProfile(i)+"";
 					gemsLabel.text = GamePublic.getGemsByProfile(i)+"";
 					startLabel.text = GamePublic.getStarsByProfile(i)+"";
-					// Tag numbers k + 10*j run from 49 down to 10. break leaves only the k loop,
-					// so each later j pass may overwrite the label.
+					// Tag numbers k + 10*j run from 49 down to 10, each with this slot's suffix. The
+					// first one found is the highest; j = 0 ends the j loop too.
 					for(int j =4; j > 0;j--){
-						if(GamePublic.isActiveCity(j.ToString())){
+						if(j==1 || ES2.Exists(GamePublic.sceneObjectFile+"?tag=lastActiveCity-"+j+index)){
 							for(int k = 9; k>=0;k--){
-								if(ES2.Exists(GamePublic.sceneObjectFile+ "?tag=lastDayUnlock"+(k+10*j)))
+								if(ES2.Exists(GamePublic.sceneObjectFile+ "?tag=lastDayUnlock"+(k+10*j)+index))
 								{
 									Debug.Log ("break break freaking");
 									chapterLabel.text = "Chapter "+ (k+10*j);
+									j = 0;
 									break;
 								}
 							}
@@ -65,7 +66,7 @@ public class ProfileController : MonoBehaviour {
 		int profile = int.Parse(name.Substring(name.Length-1));
 		ES2.Save(profile-1,GamePublic.sceneObjectFile+"?tag=lastSelectProfile");
 		int profileID = profile-1;
-		ES2.Save(true,GamePublic.sceneObjectFile+"?tag=Profile"+profileID);
+		ES2.Save(true,GamePublic.sceneObjectFile+"?tag=Profile"+(profileID>0?profileID+"":""));
 		Application.LoadLevel("Menu");
 		Debug.Log (profile);
 	}

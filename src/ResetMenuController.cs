@@ -14,7 +14,7 @@ public class ResetMenuController : MonoBehaviour {
 	
 	/// <summary>
 	/// Clears only the selected profile's keys; the profile suffix follows the index, as in
-	/// "totalStar7" plus suffix. Cities 1..4 and indices 0..49 are cleared, then character choice
+	/// "totalStar17" plus suffix. Cities 1..4 and indices 10..49 are cleared, then character choice
 	/// loads.
 	/// </summary>
 	public void resetGame(){
@@ -23,7 +23,7 @@ public class ResetMenuController : MonoBehaviour {
 		for(int i = 1; i <=4; i++){
 			removeKey(GamePublic.sceneObjectFile+ "?tag=lastActiveCity-"+i+GamePublic.selectProfile);
 		}
-		for(int i = 0; i < 50; i++){
+		for(int i = 10; i < 50; i++){
 			removeKey(GamePublic.sceneObjectFile+ "?tag=totalStar"+i+GamePublic.selectProfile);
 			removeKey(GamePublic.sceneObjectFile+ "?tag=lastDayUnlock"+i+GamePublic.selectProfile);
 		}

@@ -92,14 +92,14 @@ public class StagePanelController : MonoBehaviour {
 		}
 
 		int totalStar = 0;
-		 // Ten days per stage. Save keys use index i + 10 * stageLevel, as game over writes them;
-		 // for example, stage 2, day 3 gives "lastDayUnlock23".
+		 // Ten days per stage. Save keys use index i + 10 * stageLevel plus the profile suffix, as
+		 // game over writes them; for example, stage 2, day 3 of profile 1 gives "lastDayUnlock231".
 		 for (int i = 0; i < 10; i = i + 1)
          {
              //Initialize cells for grid
 			bool isUnlockLevel = false;
-			if(ES2.Exists (GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (i + 10 * stageLevel))){
-				isUnlockLevel = ES2.Load<bool>(GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (i + 10 * stageLevel));			
+			if(ES2.Exists (GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (i + 10 * stageLevel) + GamePublic.selectProfile)){
+				isUnlockLevel = ES2.Load<bool>(GamePublic.sceneObjectFile + "?tag=lastDayUnlock" + (i + 10 * stageLevel) + GamePublic.selectProfile);			
 			}
 			Debug.Log("isUnlockLevel " +i+isUnlockLevel);
 			GameObject cell;			
@@ -111,8 +111,8 @@ public class StagePanelController : MonoBehaviour {
 			cell.name = i + "";
 			//check if level exist
 			int star = 0;
-			if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=totalStar" + (i + 10 * stageLevel))) {
-				star = ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=totalStar" + (i + 10 * stageLevel));							
+			if (ES2.Exists(GamePublic.sceneObjectFile + "?tag=totalStar" + (i + 10 * stageLevel) + GamePublic.selectProfile)) {
+				star = ES2.Load<int>(GamePublic.sceneObjectFile + "?tag=totalStar" + (i + 10 * stageLevel) + GamePublic.selectProfile);							
 			}
 			totalStar = totalStar + star;
 				// The first day is always playable, even with no save entry.

@@ -185,33 +185,33 @@ public class WashingController : MonoBehaviour {
 						}
 			
 			
-			if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=totalStar"+(GamePublic.current_level+10*GamePublic.current_city)))
+			if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=totalStar"+(GamePublic.current_level+10*GamePublic.current_city)+GamePublic.selectProfile))
 			{
-				int totalStarOld = ES2.Load<int>(GamePublic.sceneObjectFile+"?tag=totalStar"+(GamePublic.current_level+10*GamePublic.current_city));
+				int totalStarOld = ES2.Load<int>(GamePublic.sceneObjectFile+"?tag=totalStar"+(GamePublic.current_level+10*GamePublic.current_city)+GamePublic.selectProfile);
 				if(totalStarOld< totalStar)
 				{
-					ES2.Save(totalStar,GamePublic.sceneObjectFile+"?tag=totalStar"+(GamePublic.current_level+10*GamePublic.current_city));
+					ES2.Save(totalStar,GamePublic.sceneObjectFile+"?tag=totalStar"+(GamePublic.current_level+10*GamePublic.current_city)+GamePublic.selectProfile);
 				}
 			}else
 			{
-				ES2.Save(totalStar,GamePublic.sceneObjectFile+"?tag=totalStar"+(GamePublic.current_level+10*GamePublic.current_city));
+				ES2.Save(totalStar,GamePublic.sceneObjectFile+"?tag=totalStar"+(GamePublic.current_level+10*GamePublic.current_city)+GamePublic.selectProfile);
 			}
 						
 			overController.updateScreenStar(totalStar);
 			
 			// Unlocks the next day by using level + 1 in the key. For example, level 3 in city 2
-			// writes lastDayUnlock24 = true.
-			if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+(GamePublic.current_level+1+10*GamePublic.current_city)))
+			// writes lastDayUnlock24 plus the profile suffix = true.
+			if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+(GamePublic.current_level+1+10*GamePublic.current_city)+GamePublic.selectProfile))
 			{
-				bool isOpen = ES2.Load<bool>(GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+(GamePublic.current_level+1+10*GamePublic.current_city));
+				bool isOpen = ES2.Load<bool>(GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+(GamePublic.current_level+1+10*GamePublic.current_city)+GamePublic.selectProfile);
 				if(!isOpen)
 				{
-					ES2.Save(true,GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+(GamePublic.current_level+1+10*GamePublic.current_city));
+					ES2.Save(true,GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+(GamePublic.current_level+1+10*GamePublic.current_city)+GamePublic.selectProfile);
 					
 				}
 			}else
 			{
-				ES2.Save(true,GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+(GamePublic.current_level+1+10*GamePublic.current_city));
+				ES2.Save(true,GamePublic.sceneObjectFile+"?tag=lastDayUnlock"+(GamePublic.current_level+1+10*GamePublic.current_city)+GamePublic.selectProfile);
 			}			
 			Debug.Log("ll:"+(GamePublic.current_level+10*GamePublic.current_city));
 			GamePublic.showRandomFullScreenAds();

@@ -97,7 +97,7 @@ public class GamePlayTests : GameTest
 
 	[Theory]
 	[InlineData(0, 6, 3, "Tip100")]
-	[InlineData(18, 3, 2, "Tip20")]
+	[InlineData(13.5f, 3, 2, "Tip20")] // served 15.5 s after arrival
 	[InlineData(34, 0, 1, null)]
 	public void ServedOrderPaysByDishAndTimeAndTheCustomerLeavesHappy(float wait, int tip, int stars, string tipLabel)
 	{
@@ -134,9 +134,11 @@ public class GamePlayTests : GameTest
 		Host.Run(3.1f);
 		Assert.Equal("3", Text(P + "/DrinkMachine/countLabel"));
 		Assert.Equal(0, machine.numOrderItem);
+		machine.updateNumitem(0);
+		Host.Click(P + "/DrinkMachine");
 		machine.setDisableItem();
-		Click(P + "/DrinkMachine");
-		Assert.Equal(0, machine.numOrderItem);
+		Click(P + "/DrinkMachine", 2);
+		Assert.Equal(1, machine.numOrderItem);
 		Assert.Null(Find(P + "/DrinkMachine/countLabel"));
 	}
 

@@ -90,7 +90,14 @@ public class MenuTests : GameTest
 	public void ComeBackBonusPaysTheStreakOncePerDay()
 	{
 		SaveStreak(3, 1);
+		// A device on another calendar, a first game late in a month weeks ago, the share offer on.
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
+		Save("firstGame", true);
+		Save("srTime", DateTime.Now.AddDays(-DateTime.Now.Day).AddMonths(-1).ToString());
+		GamePublic.dateTimeSr = "01/01/2100";
 		Start("Menu");
+		System.Globalization.CultureInfo.CurrentCulture = culture;
 		Assert.Equal(4 + 4, GamePublic.getGems());
 		Assert.Equal(4, Load<int>("DailyBonus"));
 		Assert.Null(Find(P + "/ComeBack(Clone)/CellComeBack4/Lock"));
@@ -137,6 +144,15 @@ public class MenuTests : GameTest
 		Assert.Equal(0, GamePublic.getCoins());
 		Assert.False(Saved("lastDayUnlock11") || Saved("totalStar10"));
 		Start("Menu");
+		Save("lastDayUnlock11", true);
+		GamePublic.selectProfile = "1";
+		Save("Profile1", true);
+		Save("totalStar101", 3);
+		Click(M + "/NewGame");
+		Click(P + "/ResetMenu(Clone)/Reset");
+		Assert.False(Saved("totalStar101"));
+		Assert.True(Saved("lastDayUnlock11"));
+		Start("Menu");
 		Click(M + "/Continue");
 		Assert.Equal("WorldScene", Application.loadedLevelName);
 		Start("Menu");
@@ -150,10 +166,15 @@ public class MenuTests : GameTest
 		Save("Profile1", true);
 		Save("totalMoney1", 120L);
 		Save("totalGem1", 7L);
+		Save("lastActiveCity-31", true);
+		Save("lastDayUnlock321", true);
 		Save("Profile", true);
 		Save("lastDayUnlock16", true);
+		Save("lastActiveCity-2", true);
+		Save("lastDayUnlock23", true);
 		Start("ProfileScene");
-		Assert.Equal("Chapter 16", Text(P + "/Profile1/ChapterLabel"));
+		Assert.Equal("Chapter 23", Text(P + "/Profile1/ChapterLabel"));
+		Assert.Equal("Chapter 32", Text(P + "/Profile2/ChapterLabel"));
 		Assert.Equal("120", Text(P + "/Profile2/GoldLabel"));
 		Assert.Equal("7", Text(P + "/Profile2/GemsLabel"));
 		Assert.Equal("-", Text(P + "/Profile3/GoldLabel"));
@@ -164,6 +185,10 @@ public class MenuTests : GameTest
 		Click(M + "/Profile");
 		Click(P + "/Back");
 		Assert.Equal("Menu", Application.loadedLevelName);
+		ES2.Delete(GamePublic.sceneObjectFile + "?tag=Profile");
+		Click(M + "/Profile");
+		Click(P + "/Profile1", 0);
+		Assert.True(Saved("Profile"));
 	}
 
 	[Fact]

@@ -19,9 +19,11 @@ public class PublicTests : GameTest
 		Assert.Equal(30, GamePublic.getCoinsByProfile(1));
 		Assert.Equal(5, GamePublic.getGemsByProfile(0));
 		Save("totalStar10", 3);
-		Save("totalStar39", 2);
-		Save("totalStar40", 9);
-		Assert.Equal(5, GamePublic.getStarsByProfile(2));
+		Save("totalStar22", 1);
+		Save("totalStar102", 2);
+		Save("totalStar452", 4);
+		Assert.Equal(6, GamePublic.getStarsByProfile(2));
+		Assert.Equal(4, GamePublic.getStarsByProfile(0));
 	}
 
 	[Fact]

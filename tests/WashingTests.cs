@@ -75,6 +75,7 @@ public class WashingTests : GameTest
 	[Fact]
 	public void DayWonPaysSavesAndShowsTheEndScreen()
 	{
+		GamePublic.selectProfile = "1";
 		WashingController wc = Washing();
 		for (int i = 0; i < 15; i++) WashOneDish();
 		Assert.Equal("15", Text(P + "/counterLabel"));
@@ -85,8 +86,8 @@ public class WashingTests : GameTest
 		Assert.Equal("150", Text(O + "/MoneyEarner"));
 		Assert.Equal("0", Text(O + "/Expenses"));
 		Assert.Equal("150", Text(O + "/BestProfit"));
-		Assert.Equal(1, Load<int>("totalStar10"));
-		Assert.True(Load<bool>("lastDayUnlock11"));
+		Assert.Equal(1, Load<int>("totalStar101"));
+		Assert.True(Load<bool>("lastDayUnlock111"));
 		Assert.Equal(new[] { "WorldScene/star", "WorldScene/star-none", "WorldScene/star-none" },
 			new[] { 1, 2, 3 }.Select(i => Get<UITexture>(O + "/Star" + i).mainTexture.name));
 		Assert.Contains("Analytics event: Finish day1 Level 1", Log);

@@ -11,9 +11,11 @@ public class WorldTests : GameTest
 	[Fact]
 	public void StagePanelShowsWonDaysAndStartsOne()
 	{
-		Save("lastDayUnlock11", true);
-		Save("totalStar10", 2);
+		Save("lastDayUnlock111", true);
+		Save("totalStar101", 2);
+		Save("totalStar10", 3);
 		Start("WorldScene");
+		GamePublic.selectProfile = "1";
 		Click(P + "/WorldSceneController/City1", 1);
 		Assert.NotNull(Find(P + "/Instruction"));
 		Assert.Equal("DAY 1", Text(Stage + "/Grid/0/Label"));
