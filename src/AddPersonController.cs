@@ -42,10 +42,10 @@ public class AddPersonController : MonoBehaviour
 		}
 		
 		
-		float tempC = 0;
+		float frequencyBonus = 0;
 		// Power type 4 for the current city, once saved, shortens every interval by 10 percent.
 		if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=unlockPower" + GamePublic.current_city + "type" + 4)) {
-			tempC = 0.1f;
+			frequencyBonus = 0.1f;
 		} 
      
 
@@ -120,7 +120,7 @@ public class AddPersonController : MonoBehaviour
 			}
 		}
 		// Applies the power discount, e.g. 7 seconds with the power becomes 7 - 0.7 = 6.3.
-		timeLeft -= timeLeft*tempC;
+		timeLeft -= timeLeft*frequencyBonus;
 		Debug.Log ("timeLeft:" + timeLeft);
 	}
 	
@@ -149,9 +149,9 @@ public class AddPersonController : MonoBehaviour
 		}
 		
 		
-		float tempC = 0;
+		float frequencyBonus = 0;
 		if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=unlockPower" + GamePublic.current_city + "type" + 4)) {
-				tempC = 0.1f;
+				frequencyBonus = 0.1f;
 		} 
 		
 		if (GamePublic.current_city == GamePublic.PARIS) {
@@ -218,7 +218,7 @@ public class AddPersonController : MonoBehaviour
 						timeLeft = GamePublic.time_add_newPerson;
 				}
 		}
-		timeLeft -= timeLeft*tempC;
+		timeLeft -= timeLeft*frequencyBonus;
 		Debug.Log ("timeLeft:" + timeLeft);
 		
 		PlayGameController playgameController = this.gameObject.GetComponent<PlayGameController> ();

@@ -14,13 +14,13 @@ public class CellCBManager : MonoBehaviour {
 	void Start () {
 	}
 	
-	public void setActiveWithDay(bool isActivePP, int day, bool isTomorrow) {
+	public void setActiveWithDay(bool isBought, int day, bool isTomorrow) {
 		UITexture uiTextureBG = this.gameObject.GetComponent<UITexture>();
 		daylabel.text = "Day " + day;
 		// The gem reward equals the day number, e.g. day 3 shows "3 GEMS".
 		daygems.text = day + " GEMS";
 		
-		if (isActivePP == true) {
+		if (isBought == true) {
 			uiTextureBG.mainTexture = Resources.Load("ComeBack/Background_on") as Texture;
 			typeTexture.mainTexture = Resources.Load("ComeBack/tickOK",typeof(Texture)) as Texture;
 			lockTexture.SetActive (false);

@@ -4,9 +4,9 @@ public class ComeBackController : MonoBehaviour
 {
     void Start()
     {
-        dailyBonusCheck123();
+        dailyBonusCheck();
     }
-    private void dailyBonusCheck123()
+    private void dailyBonusCheck()
     {
         int dayCount=0;
         // OADate 0 is a date far in the past, so a first run never counts as already claimed

@@ -549,55 +549,55 @@ public class GamePublic : MonoBehaviour
 	}
 	public static long getGemsByProfile(int profile)
 	{
-		string strPresent=string.Empty;
+		string profileSuffix=string.Empty;
 		// Profile 0 uses keys with no suffix and profile N appends N. This matches the
 		// selectProfile suffixes used by getGems and addGems.
 		if(profile==0)
-			strPresent="";
+			profileSuffix="";
 		else
-			strPresent=profile+"";
+			profileSuffix=profile+"";
 		//Get gem
 		long totalGem=0;
-		if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=totalGem"+strPresent))
+		if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=totalGem"+profileSuffix))
 		{
-			totalGem=ES2.Load<long>(GamePublic.sceneObjectFile+"?tag=totalGem"+strPresent);
+			totalGem=ES2.Load<long>(GamePublic.sceneObjectFile+"?tag=totalGem"+profileSuffix);
 		}
 		return totalGem;
 	}
 	public static long getCoinsByProfile(int profile)
 	{
 		//Get money
-		string strPresent=string.Empty;
+		string profileSuffix=string.Empty;
 		if(profile==0)
-			strPresent="";
+			profileSuffix="";
 		else
-			strPresent=profile+"";
+			profileSuffix=profile+"";
 		long totalMoney=0;
-		if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=totalMoney"+strPresent))
+		if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=totalMoney"+profileSuffix))
 		{
-			totalMoney=ES2.Load<long>(GamePublic.sceneObjectFile+"?tag=totalMoney"+strPresent);
+			totalMoney=ES2.Load<long>(GamePublic.sceneObjectFile+"?tag=totalMoney"+profileSuffix);
 		}
 		
 		return totalMoney;
 	}
 	public static long getStarsByProfile(int profile)
 	{
-		string strPresent=string.Empty;
+		string profileSuffix=string.Empty;
 		if(profile==0)
-			strPresent="";
+			profileSuffix="";
 		else
-			strPresent=profile+"";
-		long temp=0;
+			profileSuffix=profile+"";
+		long totalStar=0;
 		// Sums the stars of levels 10..49, cities 1..4. A level with no saved key adds 0.
 		for(int i=10;i<50;i++)
 		{
 			//get star at this level
-			if(ES2.Exists(GamePublic.sceneObjectFile+ "?tag=totalStar"+i+strPresent))
+			if(ES2.Exists(GamePublic.sceneObjectFile+ "?tag=totalStar"+i+profileSuffix))
 			{
-				temp=temp+ES2.Load<int>(GamePublic.sceneObjectFile+ "?tag=totalStar"+i+strPresent);
+				totalStar=totalStar+ES2.Load<int>(GamePublic.sceneObjectFile+ "?tag=totalStar"+i+profileSuffix);
 			}
 		}
-		return temp;
+		return totalStar;
 	}
 	public static void addGems(long gems)
 	{

@@ -18,7 +18,7 @@ public class MenuController : MonoBehaviour {
 	private static ExampleEventHandler handle;
 	private bool _isInitialized = false;
 	private GameObject restore;
-	public static bool showcutomdialog1 = true;
+	public static bool showCustomDialog = true;
 	// Use this for initialization
 	void Start () {
 		// handle is static, so the store is initialized only once per process even when the menu
@@ -58,9 +58,9 @@ public class MenuController : MonoBehaviour {
 			}
 		}
 		// The static flag limits the custom popup to the first menu visit per process.
-		if(showcutomdialog1){
+		if(showCustomDialog){
 			showCustomPopup();
-			showcutomdialog1 = false;
+			showCustomDialog = false;
 		}
 		Application.targetFrameRate = 60;
 		GameObject g = GameObject.Find("removeAds");

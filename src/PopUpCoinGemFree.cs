@@ -17,8 +17,8 @@ public class PopUpCoinGemFree : MonoBehaviour {
 	}
 
 	public void Closed() {
-		AudioClip taunt =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
-		NGUITools.PlaySound(taunt);	
+		AudioClip click =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
+		NGUITools.PlaySound(click);	
 		GamePublic.currentState = GamePublic.GameState.GameRunning;
 		Destroy(this.gameObject);
 	}

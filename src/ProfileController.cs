@@ -22,14 +22,14 @@ public class ProfileController : MonoBehaviour {
 				GameObject profile = profiles[i];
 				UILabel coinLabel = profile.transform.FindChild("GoldLabel").GetComponent<UILabel>();
 				UILabel gemsLabel = profile.transform.FindChild("GemsLabel").GetComponent<UILabel>();
-				UILabel startLabel = profile.transform.FindChild("StarLabel").GetComponent<UILabel>();
+				UILabel starLabel = profile.transform.FindChild("StarLabel").GetComponent<UILabel>();
 				UILabel chapterLabel = profile.transform.FindChild("ChapterLabel").GetComponent<UILabel>();
 
 				if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=Profile"+index)){
 					Debug.Log (GamePublic.sceneObjectFile+"?tag=totalMoney"+index);
 					coinLabel.text = GamePublic.getCoinsByProfile(i)+"";
 					gemsLabel.text = GamePublic.getGemsByProfile(i)+"";
-					startLabel.text = GamePublic.getStarsByProfile(i)+"";
+					starLabel.text = GamePublic.getStarsByProfile(i)+"";
 					// Tag numbers k + 10*j run from 49 down to 10, each with this slot's suffix. The
 					// first one found is the highest; j = 0 ends the j loop too.
 					for(int j =4; j > 0;j--){
@@ -48,7 +48,7 @@ public class ProfileController : MonoBehaviour {
 				}else{
 					coinLabel.text = "-";
 					gemsLabel.text = "-";
-					startLabel.text = "-";
+					starLabel.text = "-";
 					chapterLabel.text = "Chapter -";
 					Debug.Log ("Not Found");
 				}

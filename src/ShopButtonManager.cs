@@ -16,8 +16,8 @@ public class ShopButtonManager : MonoBehaviour {
 	/// Throws if the "UI Root/Camera/Panel" path is missing, because Find then returns null.
 	/// </summary>
 	public void openShopPanel() {
-		AudioClip taunt =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
-		NGUITools.PlaySound(taunt);	
+		AudioClip click =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
+		NGUITools.PlaySound(click);	
 		GameObject tg_powerObj = (GameObject)Instantiate (Resources.Load("Prefab/PowerPanel"), Vector3.zero, Quaternion.identity);
 		GameObject tg_newUIParent = GameObject.Find("UI Root/Camera/Panel");		
 		tg_powerObj.transform.parent = tg_newUIParent.transform;

@@ -210,8 +210,8 @@ public class StagePanelController : MonoBehaviour {
 	}
 
 	public void toggleDialog() {
-		AudioClip taunt =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
-		NGUITools.PlaySound(taunt);	
+		AudioClip click =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
+		NGUITools.PlaySound(click);	
 	if (this.gameObject.activeInHierarchy) {
 			// Fades over 0.5 seconds; onFinishAnimation destroys this object when the tween ends.
 			TweenAlpha tweenAlpha = TweenAlpha.Begin(this.gameObject,0.5f,1.0f);

@@ -14,8 +14,8 @@ public class StartedPackController : MonoBehaviour {
 	}
 
 	public void ClosedStarted() {
-		AudioClip taunt =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
-		NGUITools.PlaySound(taunt);	
+		AudioClip click =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
+		NGUITools.PlaySound(click);	
 		
 		Destroy(this.gameObject);
 	}
@@ -25,8 +25,8 @@ public class StartedPackController : MonoBehaviour {
 	/// OnItemPurchased, and the panel stays open.
 	/// </summary>
 	public void BuyStarted() {
-		AudioClip taunt =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
-		NGUITools.PlaySound(taunt);	
+		AudioClip click =  (AudioClip) Resources.Load("Sound/click", typeof(AudioClip));
+		NGUITools.PlaySound(click);	
 		StoreInventory.BuyItem(Soomla.Mysoomla.SB_PACK.ItemId);		
 	}
 }
