@@ -53,12 +53,12 @@ public class ComeBackController : MonoBehaviour
                     CellCBManager cellTemp = child.gameObject.GetComponent<CellCBManager>();
                     bool isBought = false;
                     // With dayCount 2, cells 1 to 3 show as bought.
-                    if (((int)indexDay - 1) <= dayCount)
+                    if ((indexDay - 1) <= dayCount)
                     {
                         isBought = true;
                     }
                     bool isCurrentDay = false;
-                    if ((int)(indexDay - 1) == dayCount + 1)
+                    if ((indexDay - 1) == dayCount + 1)
                     {
                         isCurrentDay = true;
                     }

@@ -31,7 +31,7 @@ public class FacebookLogHelper
 	public void LogAchievedLevel( int maxLevel )
 	{
 		// The level travels as the event's value, converted to float, with no extra parameters.
-		FB.AppEvents.LogEvent("fb_mobile_level_achieved", (float)maxLevel, null);
+		FB.AppEvents.LogEvent("fb_mobile_level_achieved", maxLevel, null);
 	}
 	
 	

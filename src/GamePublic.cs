@@ -676,8 +676,7 @@ public class GamePublic : MonoBehaviour
 			return true;
 		if(ES2.Exists(GamePublic.sceneObjectFile+"?tag=lastActiveCity-"+cityID+""+GamePublic.selectProfile))
 		{
-			bool c= ES2.Load<bool>(GamePublic.sceneObjectFile+"?tag=lastActiveCity-"+cityID+""+GamePublic.selectProfile);
-			return c;
+			return ES2.Load<bool>(GamePublic.sceneObjectFile+"?tag=lastActiveCity-"+cityID+""+GamePublic.selectProfile);
 		}
 		return false;
 	}

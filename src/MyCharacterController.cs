@@ -562,16 +562,14 @@ public class MyCharacterController : MonoBehaviour
 		currentState = state;
 		Transform eatChild = gameObject.transform.GetChild (0);
 		GameObject childObject = eatChild.gameObject;
-		UI2DSpriteAnimation temp = childObject.GetComponent<UI2DSpriteAnimation> ();
-		Destroy (temp);
+		Destroy (childObject.GetComponent<UI2DSpriteAnimation> ());
 		UI2DSprite ch = characterTexture.GetComponent<UI2DSprite> ();
 		switch (state) {
 		case CharacterState.CharacterWaiting:
 			// change depth of character texture in order to display bubble
-			UI2DSprite temp1 = characterTexture.GetComponent<UI2DSprite> ();
 			// Depth 21 draws above the inactive depth of 20 so the bubble shows correctly.
 			// Inactive characters go back to 20.
-			temp1.depth = 21;
+			ch.depth = 21;
 			
 			
 			timeLeft = GamePublic.character_waiting_time;
@@ -855,8 +853,7 @@ public class MyCharacterController : MonoBehaviour
 			// A zero timer makes updateState walk the character in on the next gameplay frame. The
 			// first customer is the exception, because Start overwrites this with 3 s.
 			timeLeft = 0f;
-			UI2DSprite temp2 = characterTexture.GetComponent<UI2DSprite> ();
-			temp2.depth = 20;
+			ch.depth = 20;
 			break;
 		}
 	}
