@@ -57,16 +57,16 @@ public class ConfirmPopupControler : MonoBehaviour {
            
             case "BtnFreeeze":
                 lblName.text="Freeze clients patience for 5 secs.";
-                lblPrice.text = "1";
+                lblPrice.text = GamePublic.cost_for_freeze_all_users + "";
 
                 break;
             case "BtnRestock":
                 lblName.text = "Restock all your food ingredients.";
-                lblPrice.text = "2";
+                lblPrice.text = GamePublic.cost_for_filling_all_ingredients + "";
                 break;
             case "FastMaker":
                 lblName.text = "Sever all of client instantly.";
-                lblPrice.text = "3";
+                lblPrice.text = GamePublic.cost_for_filling_fast_sandwich_maker + "";
                 break;
         }
       

@@ -32,7 +32,7 @@ public class ProfileController : MonoBehaviour {
 					starLabel.text = GamePublic.getStarsByProfile(i)+"";
 					// Tag numbers k + 10*j run from 49 down to 10, each with this slot's suffix. The
 					// first one found is the highest; j = 0 ends the j loop too.
-					for(int j =4; j > 0;j--){
+					for(int j =GamePublic.NUMBER_CITY; j > 0;j--){
 						if(j==1 || ES2.Exists(GamePublic.sceneObjectFile+"?tag=lastActiveCity-"+j+index)){
 							for(int k = 9; k>=0;k--){
 								if(ES2.Exists(GamePublic.sceneObjectFile+ "?tag=lastDayUnlock"+(k+10*j)+index))

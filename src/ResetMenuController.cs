@@ -20,7 +20,7 @@ public class ResetMenuController : MonoBehaviour {
 	public void resetGame(){
 		removeKey(GamePublic.sceneObjectFile+ "?tag=totalGem"+GamePublic.selectProfile);
 		removeKey(GamePublic.sceneObjectFile+ "?tag=totalMoney"+GamePublic.selectProfile);
-		for(int i = 1; i <=4; i++){
+		for(int i = 1; i <=GamePublic.NUMBER_CITY; i++){
 			removeKey(GamePublic.sceneObjectFile+ "?tag=lastActiveCity-"+i+GamePublic.selectProfile);
 		}
 		for(int i = 10; i < 50; i++){
