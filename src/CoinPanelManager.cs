@@ -19,10 +19,10 @@ public class CoinPanelManager : MonoBehaviour {
 		// The path "UI Root/Camera/Panel" must exist, or the parenting below throws.
 		GameObject popupCoin = (GameObject)Instantiate (Resources.Load ("Prefab/CoinPanel"), Vector3.zero, Quaternion.identity);
 		
-		GameObject trTemp = GameObject.Find ("UI Root/Camera/Panel");
+		GameObject panel = GameObject.Find ("UI Root/Camera/Panel");
 		
 		// Reparenting keeps the world transform, so scale and position are reset afterwards.
-		popupCoin.transform.parent = trTemp.transform;
+		popupCoin.transform.parent = panel.transform;
 		popupCoin.SetActive (true);
 		popupCoin.transform.localScale = Vector3.one;
 		popupCoin.transform.localPosition = Vector3.zero;

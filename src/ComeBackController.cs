@@ -50,7 +50,7 @@ public class ComeBackController : MonoBehaviour
                     // from 1 to 9.
                     int indexDay = int.Parse(child.gameObject.name.Substring(child.name.Length - 1));
                     Debug.Log("forrrr:" + dayCount + "   " + child.gameObject.tag+"=="+dayCount+"=="+indexDay);
-                    CellCBManager cellTemp = child.gameObject.GetComponent<CellCBManager>();
+                    CellCBManager cell = child.gameObject.GetComponent<CellCBManager>();
                     bool isBought = false;
                     // With dayCount 2, cells 1 to 3 show as bought.
                     if ((indexDay - 1) <= dayCount)
@@ -62,7 +62,7 @@ public class ComeBackController : MonoBehaviour
                     {
                         isCurrentDay = true;
                     }
-                    cellTemp.setActiveWithDay(isBought, indexDay, isCurrentDay);
+                    cell.setActiveWithDay(isBought, indexDay, isCurrentDay);
                 }
             }
             // Pays one more than the stored streak. A stored 3 pays 4 gems and saves 4.

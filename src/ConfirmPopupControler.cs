@@ -72,11 +72,11 @@ public class ConfirmPopupControler : MonoBehaviour {
       
 
 
-		GameObject trTemp = GameObject.Find ("Panel");
+		GameObject panel = GameObject.Find ("Panel");
 		
 		
 		// The object named "Panel" must exist. Local scale and position are reset after parenting.
-		popupConfirm.transform.parent = trTemp.transform;
+		popupConfirm.transform.parent = panel.transform;
         popupConfirm.transform.localScale = new Vector3(1, 1, 1);
         popupConfirm.transform.localPosition = new Vector3(1, 1, 1);
 		popupConfirm.SetActive (true);

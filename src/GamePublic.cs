@@ -163,23 +163,23 @@ public class GamePublic : MonoBehaviour
 		{
 			// The stored plist must hold rateCounter1, rateCounter2 and CanRate_, or the
 			// dictionary lookups throw. Only the exact text "YES" enables the popup.
-			Dictionary<string,object> kq=(Dictionary<string,object>)Plist.readPlistSource(ES2.Load<string>(GamePublic.sceneObjectFile+"?tag=Ratting"));
-			Debug.Log("indexGameOver:"+indexGameover+" == "+kq["rateCounter1"].ToString());
-			int rateCounter1=int.Parse(kq["rateCounter1"].ToString());
-			int rateCounter2=int.Parse(kq["rateCounter2"].ToString());
+			Dictionary<string,object> ratingConfig=(Dictionary<string,object>)Plist.readPlistSource(ES2.Load<string>(GamePublic.sceneObjectFile+"?tag=Ratting"));
+			Debug.Log("indexGameOver:"+indexGameover+" == "+ratingConfig["rateCounter1"].ToString());
+			int rateCounter1=int.Parse(ratingConfig["rateCounter1"].ToString());
+			int rateCounter2=int.Parse(ratingConfig["rateCounter2"].ToString());
 			// Example with rateCounter1=3 and rateCounter2=5: the popup shows at game-overs 0, 3
 			// and 6, then at 11, 16, 21 and so on. A counter of zero makes the int modulo throw
 			// DivideByZeroException.
 			if(indexGameover<=2*rateCounter1)
 			{
-				if(indexGameover%rateCounter1==0&&kq["CanRate_"].ToString()=="YES")
+				if(indexGameover%rateCounter1==0&&ratingConfig["CanRate_"].ToString()=="YES")
 				{
 					showRate();
 				}
 			}
 			else
 			{
-				if((indexGameover-2*rateCounter1)%rateCounter2==0&&kq["CanRate_"].ToString()=="YES")
+				if((indexGameover-2*rateCounter1)%rateCounter2==0&&ratingConfig["CanRate_"].ToString()=="YES")
 				{
 					showRate();
 				}

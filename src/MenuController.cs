@@ -103,10 +103,10 @@ public class MenuController : MonoBehaviour {
 			if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=Ratting")) {
 				// The Ratting entry holds plist text downloaded by startRatting; it supplies share
 				// bonus amounts and popup flags.
-				Dictionary<string,object> o = (Dictionary<string,object>)Plist.readPlistSource(ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=Ratting"));
-				GamePublic.coinSr = int.Parse(o["CoinsSrBonus"].ToString());
-				GamePublic.gemSr = int.Parse(o["GemsSrBonus"].ToString());
-				if(o["CanshowSrDialog"].ToString() == "YES") {
+				Dictionary<string,object> ratingConfig = (Dictionary<string,object>)Plist.readPlistSource(ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=Ratting"));
+				GamePublic.coinSr = int.Parse(ratingConfig["CoinsSrBonus"].ToString());
+				GamePublic.gemSr = int.Parse(ratingConfig["GemsSrBonus"].ToString());
+				if(ratingConfig["CanshowSrDialog"].ToString() == "YES") {
 					GamePublic.shareBonus = true;
 				}
 				else {
@@ -259,11 +259,11 @@ public class MenuController : MonoBehaviour {
 	void showCustomPopup () {
 		Debug.Log(" Log show custom Popup");
 		if(ES2.Exists(GamePublic.sceneObjectFile + "?tag=Ratting")) {
-			Dictionary<string, object> d = (Dictionary<string, object>)Plist.readPlistSource(ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=Ratting"));
-			if(d["CanshowCustomPopup"].ToString() == "YES") {
+			Dictionary<string, object> ratingConfig = (Dictionary<string, object>)Plist.readPlistSource(ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=Ratting"));
+			if(ratingConfig["CanshowCustomPopup"].ToString() == "YES") {
 				Debug.Log("show custom Popup");
-				string titlName = d["custom_popup_name"].ToString();
-				string bodyName = d["custom_popup_text"].ToString();
+				string titlName = ratingConfig["custom_popup_name"].ToString();
+				string bodyName = ratingConfig["custom_popup_text"].ToString();
 				EtceteraAndroid.showAlert(titlName,bodyName,"OK","Cancel");
 			}
 		}
@@ -320,8 +320,8 @@ public class MenuController : MonoBehaviour {
 	void alertButtonClickedEvent(string positiveButton) {
 		Debug.Log("alertButtonClickedEvent: " + positiveButton);
 		if(positiveButton == "OK") {
-			Dictionary<string, object> d = (Dictionary<string, object>)Plist.readPlistSource(ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=Ratting"));
-			Application.OpenURL(d[	"custom_popup_url"].ToString());
+			Dictionary<string, object> ratingConfig = (Dictionary<string, object>)Plist.readPlistSource(ES2.Load<string>(GamePublic.sceneObjectFile + "?tag=Ratting"));
+			Application.OpenURL(ratingConfig[	"custom_popup_url"].ToString());
 		}
 	}
 	

@@ -969,11 +969,11 @@ public class MyCharacterController : MonoBehaviour
 		foodRequest.transform.localScale = new Vector3 (0.6f, 0.6f, 0.6f);
 		foodRequest.SetActive (true);
 		foodRequest.transform.localPosition = new Vector3 (-127.47f, -153.73f, 0f);
-		GameObject dish5pHelp = null;
+		GameObject dishHelp = null;
 		// Buns get a plate underneath. The plate texture is the newest owned plate when one is
 		// saved.
 		if (foodRequest.tag == "Buns") {
-			dish5pHelp = Instantiate (Resources.Load ("Prefab/HelpFood/Help-" + foodRequest.name), Vector3.zero, Quaternion.identity)as GameObject;
+			dishHelp = Instantiate (Resources.Load ("Prefab/HelpFood/Help-" + foodRequest.name), Vector3.zero, Quaternion.identity)as GameObject;
 			GameObject plateGo = Instantiate (Resources.Load ("Prefab/Dia"), Vector3.zero, Quaternion.identity)as GameObject;
 			// Easy Save tag keys share one file, named by sceneObjectFile.
 			if (ES2.Exists (GamePublic.sceneObjectFile + "?tag=newestPlate")) {
@@ -988,15 +988,15 @@ public class MyCharacterController : MonoBehaviour
 				string lar = ES2.Load<string> (GamePublic.sceneObjectFile + "?tag=newestLargerBowl")+"_display_1";
 				foodRequest.GetComponent<UI2DSprite>().sprite2D = Resources.Load<Sprite>("Game Play/"+lar )as Sprite;
 			}
-			dish5pHelp = Instantiate (Resources.Load ("Prefab/HelpFood/Help-" + foodRequest.name), Vector3.zero, Quaternion.identity)as GameObject;
+			dishHelp = Instantiate (Resources.Load ("Prefab/HelpFood/Help-" + foodRequest.name), Vector3.zero, Quaternion.identity)as GameObject;
 		}
-		if (dish5pHelp) {
+		if (dishHelp) {
 			// It is named "Help" so removeFoodRequest can find it and destroy it after serving.
-			dish5pHelp.name = "Help";
-			dish5pHelp.transform.parent = bubble.transform;
-			dish5pHelp.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
-			dish5pHelp.transform.localPosition = new Vector3 (-129.6501f, -65.6f, 0f);
-			dish5pHelp.SetActive (true);
+			dishHelp.name = "Help";
+			dishHelp.transform.parent = bubble.transform;
+			dishHelp.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
+			dishHelp.transform.localPosition = new Vector3 (-129.6501f, -65.6f, 0f);
+			dishHelp.SetActive (true);
 		}
 	}
 

@@ -299,16 +299,16 @@ public class PowerManager : MonoBehaviour {
 		NGUITools.PlaySound (click);
 		if (isExpand){
 			isExpand =false;
-			TweenAlpha tempAlpha = TweenAlpha.Begin(this.gameObject, 0.5f,1f);
-			tempAlpha.from = 1f;
-			tempAlpha.to = 0;
-			tempAlpha.AddOnFinished(onFinishAnimation);
+			TweenAlpha tweenAlpha = TweenAlpha.Begin(this.gameObject, 0.5f,1f);
+			tweenAlpha.from = 1f;
+			tweenAlpha.to = 0;
+			tweenAlpha.AddOnFinished(onFinishAnimation);
 		}else{
 			this.gameObject.SetActive(true);
-			TweenAlpha tempAlpha = TweenAlpha.Begin(this.gameObject, 0.5f,1f);
-			tempAlpha.from = 0f;
-			tempAlpha.to = 1f;
-			tempAlpha.AddOnFinished(onFinishAnimation);
+			TweenAlpha tweenAlpha = TweenAlpha.Begin(this.gameObject, 0.5f,1f);
+			tweenAlpha.from = 0f;
+			tweenAlpha.to = 1f;
+			tweenAlpha.AddOnFinished(onFinishAnimation);
 			isExpand = true;
 		}
 	}
